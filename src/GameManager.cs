@@ -109,6 +109,8 @@ public class GameManager : MonoBehaviour {
 		endButton.SetActive (true);
 		// 300 seconds is the 5-minute rest.
 		restTimer = 300.0f;
+		b_runing = true;
+		b_startButton = true;
 	}
 
 	void Working() {
