@@ -13,9 +13,9 @@ public class JobTests {
 	readonly StringWriter console = new StringWriter();
 	readonly GardenScene scene = GardenScene.Build();
 
+	// The first frame of each test runs GameManager.Start.
 	public JobTests() {
 		Console.SetOut(console);
-		Do("wait 0.1");
 	}
 
 	void Do(params string[] lines) {
@@ -35,6 +35,8 @@ public class JobTests {
 	[Fact]
 	public void LaunchShowsTheStartButtonAndWakesTheDevice() {
 		GameManager gm = scene.manager;
+		gm.shopUI.SetActive(true);
+		Do("wait 0.1");
 		Assert.Same(gm, GameManager.instance);
 		ShownWithTween(gm.startButton);
 		Assert.False(gm.shopUI.activeSelf);
@@ -48,7 +50,7 @@ public class JobTests {
 	[Fact]
 	public void StartBeginsASessionAndHidesTheButtonASecondLater() {
 		GameManager gm = scene.manager;
-		gm.ShowScreenShot();
+		Do("wait 0.1", "shots");
 		gm.timer = 12f;
 		Do("start");
 		ShownWithTween(gm.clock);
@@ -65,17 +67,17 @@ public class JobTests {
 	[Fact]
 	public void CountdownFillsTheBarsAndLabel() {
 		GameManager gm = scene.manager;
-		Do("start", "wait 61");
+		Do("wait 0.1", "start", "wait 41");
 		Assert.Equal(gm.timer / 1500f, gm.UIslidera.GetComponent<UIProgressBar>().value, 5);
 		Assert.Equal((gm.timer - 10f) / 1500f, gm.UIsliderb.GetComponent<UIProgressBar>().value, 5);
-		Assert.Equal("23", gm.timerLabel.GetComponent<UILabel>().text);
+		Assert.Equal("24", gm.timerLabel.GetComponent<UILabel>().text);
 		Assert.InRange(gm.UIbackground.GetComponent<UIProgressBar>().alpha, 0.9f, 1f);
 	}
 
 	[Fact]
 	public void SessionEndPaysTwentyFiveCoinsOnce() {
 		GameManager gm = scene.manager;
-		Do("start", "wait 1501", "wait 20");
+		Do("wait 0.1", "start", "wait 1501", "wait 20");
 		Assert.False(gm.clock.activeSelf);
 		ShownWithTween(gm.endButton);
 		Assert.Equal(25f, gm.money);
@@ -88,7 +90,7 @@ public class JobTests {
 	[Fact]
 	public void RestBringsTheStartButtonBackForASecondSession() {
 		GameManager gm = scene.manager;
-		Do("start", "wait 1501", "end", "wait 299");
+		Do("wait 0.1", "start", "wait 1501", "end", "wait 299");
 		Assert.False(gm.startButton.activeSelf);
 		Assert.Equal(0f, gm.UIbackground.GetComponent<UIProgressBar>().alpha);
 		Do("wait 2");
@@ -103,7 +105,7 @@ public class JobTests {
 	public void ShopTabsSwitchListsAndExitClearsTheSelection() {
 		GameManager gm = scene.manager;
 		GameObject trees = scene.objects["treeList"], buildings = scene.objects["buildingList"];
-		Do("shop");
+		Do("wait 0.1", "shop");
 		ShownWithTween(gm.shopUI);
 		Do("buildings");
 		ShownWithTween(buildings);
@@ -121,7 +123,7 @@ public class JobTests {
 	public void PlacedItemsStandOnTheBlock() {
 		GameManager gm = scene.manager;
 		gm.money = 7f;
-		Do("place plant1", "place plant5");
+		Do("wait 0.1", "place plant1", "place plant5");
 		GameObject[] items = PlayerLoop.scene.Where(o => o.name.EndsWith("(Clone)")).ToArray();
 		Assert.Equal(new[] { "plant1(Clone)", "plant5(Clone)" }, items.Select(o => o.name));
 		// Half the placeholder child's unit height for plant1; plant5 is lifted by 1.0.
@@ -135,7 +137,7 @@ public class JobTests {
 
 	[Fact]
 	public void ScreenShotCapturesAndFlashes() {
-		Do("shots");
+		Do("wait 0.1", "shots");
 		Assert.True(scene.manager.screenShotUI.activeSelf);
 		string suffix = Time.realtimeSinceStartup + ".png";
 		Do("shot");
@@ -154,17 +156,20 @@ public class JobTests {
 	public void WhiteNoiseButtonMutesThenUnmutes() {
 		AudioSource noise = Sound(scene.manager.whiteNoisePlayer);
 		UISprite sprite = Get<UISprite>("noiseButton");
-		Do("noise");
+		Do("wait 0.1", "noise");
 		Assert.Equal(0f, noise.volume);
 		Assert.Equal(Color.white, sprite.color);
 		Do("noise");
 		Assert.Equal(1f, noise.volume);
 		Assert.Equal(Color.blue, sprite.color);
+		Do("noise");
+		Assert.Equal(0f, noise.volume);
 	}
 
 	[Fact]
 	public void PanelsOpenWithTheirTweenAndClose() {
 		GameManager gm = scene.manager;
+		Do("wait 0.1");
 		foreach (var (open, close, panel) in new[] { ("settings", "settingsclose", gm.settingLab), ("info", "infoclose", gm.informationLab), ("ad", "adclose", gm.adLab) }) {
 			Do(open);
 			ShownWithTween(panel);
@@ -176,6 +181,7 @@ public class JobTests {
 	[Fact]
 	public void ViewportCameraFollowsItsCorners() {
 		Camera view = Get<Camera>("viewCamera");
+		Do("wait 0.1");
 		// The corners stand at x -0.5..0.5 and y -0.5..0.5 before a main camera 2 units high on a 1080x1920 screen.
 		Assert.Equal(new Rect(60f / 1080f, 0.25f, 960f / 1080f, 0.5f), view.rect);
 		Assert.Equal(0.5f, view.orthographicSize);
