@@ -46,7 +46,7 @@ namespace UnityEngine {
 
 		public void SetActive(bool value) { activeSelf = value; }
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public IEnumerable<MonoBehaviour> scripts => components.OfType<MonoBehaviour>().ToArray();
+		internal IEnumerable<MonoBehaviour> scripts => components.OfType<MonoBehaviour>().ToArray();
 
 		public T AddComponent<T>() where T : Component, new() {
 			T component = new T();
@@ -180,9 +180,12 @@ namespace UnityEngine {
 	public static class PlayerLoop {
 		public static readonly List<GameObject> scene = new List<GameObject>();
 
+		// A new run of the game: no objects, and the settings that the game makes are undone.
 		public static void Clear() {
 			scene.Clear();
 			Time.realtimeSinceStartup = 0f;
+			Application.runInBackground = false;
+			Screen.sleepTimeout = 0;
 		}
 
 		public static void Frame(float deltaTime) {
