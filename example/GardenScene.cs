@@ -133,13 +133,16 @@ public class GardenScene {
 		return true;
 	}
 
+	// The items placed: Instantiate's clones.
+	public IEnumerable<GameObject> Items => PlayerLoop.scene.Where(o => o.name.EndsWith("(Clone)"));
+
 	public string Words => string.Join(" ", buttons.Keys) + " place NAME wait N";
 
 	public string Status() {
 		AudioSource noise = manager.whiteNoisePlayer.GetComponent<AudioSource>();
 		Camera view = objects["viewCamera"].GetComponent<Camera>();
 		string viewport = view.enabled ? $"{view.rect.x:0.00} {view.rect.y:0.00} {view.rect.width:0.00} {view.rect.height:0.00} size {view.orthographicSize:0.00}" : "off";
-		IEnumerable<string> items = PlayerLoop.scene.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name + " " + o.transform.position);
+		IEnumerable<string> items = Items.Select(o => o.name + " " + o.transform.position);
 		return $"timer {Text(manager.timerLabel)} | coins {Text(manager.moneyLabel)} | bars {Bar(manager.UIslidera).value:0.000} {Bar(manager.UIsliderb).value:0.000}"
 			+ $" | background {Bar(manager.UIbackground).alpha:0.00} | noise {(noise.isPlaying ? "playing" : "stopped")} volume {noise.volume}"
 			+ $" | flash {Bar(objects["flash"]).alpha:0.00} | view {viewport} | shown: {string.Join(" ", panels.Where(n => objects[n].activeInHierarchy))}"

@@ -124,7 +124,7 @@ public class JobTests {
 		GameManager gm = scene.manager;
 		gm.money = 7f;
 		Do("wait 0.1", "place plant1", "place plant5");
-		GameObject[] items = PlayerLoop.scene.Where(o => o.name.EndsWith("(Clone)")).ToArray();
+		GameObject[] items = scene.Items.ToArray();
 		Assert.Equal(new[] { "plant1(Clone)", "plant5(Clone)" }, items.Select(o => o.name));
 		// Half the placeholder child's unit height for plant1; plant5 is lifted by 1.0.
 		Assert.Equal(new Vector3(2f, 1f, 3f), items[0].transform.position);
