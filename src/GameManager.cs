@@ -195,13 +195,13 @@ public class GameManager : MonoBehaviour {
 		b_selected = false;
 	}
 
-	public void Create(string abc) {
-		GameObject prefab = Resources.Load(abc) as GameObject;
+	public void Create(string prefabName) {
+		GameObject prefab = Resources.Load(prefabName) as GameObject;
 		float height;
 
 		// Lifts the object by half its first child's height so its base rests on settingObj;
 		// prefab must exist and have a child. "plant5" uses a fixed 1.0 offset instead.
-		if (abc != "plant5") {
+		if (prefabName != "plant5") {
 			height = settingObj.transform.position.y + prefab.transform.GetChild (0).localScale.y / 2;
 		} else {
 			height = settingObj.transform.position.y + 1.0f;
