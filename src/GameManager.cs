@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour {
 
 		Application.runInBackground = true;
 		// Keeps the countdown running while backgrounded and the screen awake during a session.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void StartTimer() {
