@@ -8,7 +8,7 @@ using Xunit;
 // The tests share GameManager.instance, the scene and Time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, each through the example's scene, clicking as the example clicks.
+// One test a job of the game, each through the example's scene, clicking as the example clicks.
 public class JobTests {
 	readonly StringWriter console = new StringWriter();
 	readonly GardenScene scene = GardenScene.Build();
